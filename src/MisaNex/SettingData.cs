@@ -220,7 +220,7 @@ namespace MisaNex
 		private String getDatFileName()
 		{
 			String fileName = System.IO.Path.GetDirectoryName( Assembly.GetExecutingAssembly().GetModules()[0].FullyQualifiedName );
-			fileName += "\\";
+			fileName += System.IO.Path.DirectorySeparatorChar;
 			fileName += System.IO.Path.GetFileNameWithoutExtension( Assembly.GetExecutingAssembly().GetModules()[0].FullyQualifiedName );
 			fileName += ".dat";
 			return fileName;

@@ -21,14 +21,14 @@ namespace Midarex.LanmeDor.WindowsMobile.scooop {
         static SettingData setting;
         Bitmap logo;
 
-        const string misanexDefaultInitialDirectory = null;
-        const string misanexDefaultPictureFileName = "picture1";
-        const string misanexDefaultPictureExtension = ".jpg";
-        const string misanexDefaultVideoFileName = "movie1";
-        const string misanexDefaultTitle = "Title";
-        const string misanexDefaultResolutionWidth = "1600";
-        const string misanexDefaultResolutionHeight = "1200";
-        const string misanexDefaultVideoTimeLimit = "25";
+        internal const string misanexDefaultInitialDirectory = null;
+        internal const string misanexDefaultPictureFileName = "picture1";
+        internal const string misanexDefaultPictureExtension = ".jpg";
+        internal const string misanexDefaultVideoFileName = "movie1";
+        internal const string misanexDefaultTitle = "Title";
+        internal const string misanexDefaultResolutionWidth = "1600";
+        internal const string misanexDefaultResolutionHeight = "1200";
+        internal const string misanexDefaultVideoTimeLimit = "25";
 
 
 
@@ -83,7 +83,7 @@ namespace Midarex.LanmeDor.WindowsMobile.scooop {
             logo = new Bitmap(
                     Path.GetDirectoryName(
                     Assembly.GetExecutingAssembly().GetModules()[0].
-                    FullyQualifiedName) + "\\logo_cas.gif");
+                    FullyQualifiedName) + Path.DirectorySeparatorChar + "logo_cas.gif");
             pictureBoxLogo.Image = logo;
 
             // Repaints the form every 100 ms.
@@ -244,7 +244,7 @@ namespace Midarex.LanmeDor.WindowsMobile.scooop {
             logo = new Bitmap(
                     Path.GetDirectoryName(
                     Assembly.GetExecutingAssembly().GetModules()[0].
-                    FullyQualifiedName) + "\\" + deviceNames[comboDevice.SelectedIndex]);
+                    FullyQualifiedName) + Path.DirectorySeparatorChar + deviceNames[comboDevice.SelectedIndex]);
             pictureBoxLogo.Image = logo;
         }
 

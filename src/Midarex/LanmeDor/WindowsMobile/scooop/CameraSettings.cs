@@ -169,10 +169,6 @@ namespace Midarex.LanmeDor.WindowsMobile.scooop
         {
             setting = _setting;
 
-            // Every opening of this screen starts in photo mode. The stored mode is overwritten
-            // before the radio buttons are set, so the video branch below is taken only if this
-            // line changes.
-            setting.captureMode_select = 0;
  
             int selectW, selectH;
             // ClientSize is read before InitializeComponent applies the resource layout, so these

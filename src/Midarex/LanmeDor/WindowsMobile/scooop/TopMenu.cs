@@ -325,8 +325,8 @@ namespace Midarex.LanmeDor.WindowsMobile.scooop
 			int mode=getDisplayMode();
 			
 			if(mode==1){
-				backImageRaw = new Bitmap(currentFolder()+"\\scoop_wm_l_v_base.png");
-				cursorImageRaw = new Bitmap(currentFolder()+"\\\\scoop_wm_l_white.png");
+				backImageRaw = new Bitmap(Path.Combine(currentFolder(),"scoop_wm_l_v_base.png"));
+				cursorImageRaw = new Bitmap(Path.Combine(currentFolder(),"scoop_wm_l_white.png"));
 				this.GR=new Rectangle[]{
 						new Rectangle(107,3,cursorImageRaw.Width, cursorImageRaw.Height),
 						new Rectangle(107,270,cursorImageRaw.Width, cursorImageRaw.Height),
@@ -334,8 +334,8 @@ namespace Midarex.LanmeDor.WindowsMobile.scooop
 						new Rectangle(107,270+cursorImageRaw.Height,cursorImageRaw.Width,0)
 				};
 			}else if(mode==2){
-				backImageRaw = new Bitmap(currentFolder()+"\\scoop_wm_l_h_base.png");
-				cursorImageRaw = new Bitmap(currentFolder()+"\\\\scoop_wm_l_white.png");
+				backImageRaw = new Bitmap(Path.Combine(currentFolder(),"scoop_wm_l_h_base.png"));
+				cursorImageRaw = new Bitmap(Path.Combine(currentFolder(),"scoop_wm_l_white.png"));
 				this.GR=new Rectangle[]{
 						new Rectangle(43,64,cursorImageRaw.Width, cursorImageRaw.Height),
 						new Rectangle(332,64,cursorImageRaw.Width, cursorImageRaw.Height),
@@ -343,8 +343,8 @@ namespace Midarex.LanmeDor.WindowsMobile.scooop
 						new Rectangle(332,64+cursorImageRaw.Height,cursorImageRaw.Width,0)
 				};
 			}else if(mode==3 || mode==0){
-				backImageRaw = new Bitmap(currentFolder()+"\\scoop_wm_s_v_base.png");
-				cursorImageRaw = new Bitmap(currentFolder()+"\\\\scoop_wm_s_white.png");
+				backImageRaw = new Bitmap(Path.Combine(currentFolder(),"scoop_wm_s_v_base.png"));
+				cursorImageRaw = new Bitmap(Path.Combine(currentFolder(),"scoop_wm_s_white.png"));
 				this.GR=new Rectangle[]{
 						new Rectangle(62,0,cursorImageRaw.Width, cursorImageRaw.Height),
 						new Rectangle(62,135,cursorImageRaw.Width, cursorImageRaw.Height),
@@ -352,8 +352,8 @@ namespace Midarex.LanmeDor.WindowsMobile.scooop
 						new Rectangle(62,135+cursorImageRaw.Height,cursorImageRaw.Width,0)
 						};
 			}else if(mode==4){
-				backImageRaw = new Bitmap(currentFolder()+"\\scoop_wm_s_h_base.png");
-				cursorImageRaw = new Bitmap(currentFolder()+"\\\\scoop_wm_s_white.png");
+				backImageRaw = new Bitmap(Path.Combine(currentFolder(),"scoop_wm_s_h_base.png"));
+				cursorImageRaw = new Bitmap(Path.Combine(currentFolder(),"scoop_wm_s_white.png"));
 				this.GR=new Rectangle[]{
 						new Rectangle(32,10,cursorImageRaw.Width, cursorImageRaw.Height),
 						new Rectangle(175,10,cursorImageRaw.Width, cursorImageRaw.Height),
