@@ -11,10 +11,21 @@ namespace Microsoft.WindowsMobile.Forms
 
 		public Form Owner { get; set; }
 
+		/// <summary>
+		/// The handset matches the patterns whatever the case of a file's name, Mono's dialog only
+		/// as they are written, so each pattern is also given in lower case.
+		/// </summary>
 		public string Filter
 		{
-			get { return dialog.Filter; }
-			set { dialog.Filter = value; }
+			set
+			{
+				string[] parts = value.Split('|');
+				for (int i = 1; i < parts.Length; i += 2)
+				{
+					parts[i] += ";" + parts[i].ToLowerInvariant();
+				}
+				dialog.Filter = string.Join("|", parts);
+			}
 		}
 
 		public string FileName
