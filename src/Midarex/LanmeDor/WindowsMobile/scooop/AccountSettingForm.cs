@@ -26,8 +26,8 @@ namespace Midarex.LanmeDor.WindowsMobile.scooop {
         internal const string misanexDefaultPictureExtension = ".jpg";
         internal const string misanexDefaultVideoFileName = "movie1";
         internal const string misanexDefaultTitle = "Title";
-        internal const string misanexDefaultResolutionWidth = "1600";
-        internal const string misanexDefaultResolutionHeight = "1200";
+        const string misanexDefaultResolutionWidth = "1600";
+        const string misanexDefaultResolutionHeight = "1200";
         internal const string misanexDefaultVideoTimeLimit = "25";
 
 
