@@ -1,35 +1,29 @@
 using System;
 using System.IO;
 using System.Security.Cryptography;
+using System.Text;
 
 namespace Common
 {
 	/// <summary>
-	/// The settings file's encryption: AES keyed from the key string through PBKDF2 with a salt of
-	/// its own, followed by an HMAC-SHA256 over salt, IV and cipher text, so that a wrong key or a
-	/// damaged file throws a CryptographicException instead of giving garbage.
+	/// The settings file's encryption: AES with a random IV, followed by an HMAC-SHA256 over IV and
+	/// cipher text, so that a wrong key or a damaged file throws a CryptographicException instead of
+	/// giving garbage. Both keys come from one SHA-512 of the key string: the key is built into the
+	/// program, so stretching it would only slow down every save.
 	/// </summary>
 	public static class Crypto
 	{
-		private const int SaltLength = 16;
 		private const int IvLength = 16;
 		private const int MacLength = 32;
-		private const int Iterations = 10000;
 
 		public static byte[] Encrypt(string key, byte[] data)
 		{
-			byte[] salt = new byte[SaltLength];
-			using (RandomNumberGenerator random = RandomNumberGenerator.Create())
-			{
-				random.GetBytes(salt);
-			}
 			using (Aes aes = Aes.Create())
 			using (MemoryStream output = new MemoryStream())
 			{
 				byte[] macKey;
-				aes.Key = deriveKeys(key, salt, out macKey);
+				aes.Key = deriveKeys(key, out macKey);
 				aes.GenerateIV();
-				output.Write(salt, 0, salt.Length);
 				output.Write(aes.IV, 0, aes.IV.Length);
 				using (ICryptoTransform encryptor = aes.CreateEncryptor())
 				{
@@ -47,19 +41,17 @@ namespace Common
 
 		public static byte[] Decrypt(string key, byte[] data)
 		{
-			if (data.Length < SaltLength + IvLength + MacLength)
+			if (data.Length < IvLength + MacLength)
 			{
 				throw new CryptographicException("The data is too short.");
 			}
-			byte[] salt = new byte[SaltLength];
 			byte[] iv = new byte[IvLength];
-			Buffer.BlockCopy(data, 0, salt, 0, SaltLength);
-			Buffer.BlockCopy(data, SaltLength, iv, 0, IvLength);
+			Buffer.BlockCopy(data, 0, iv, 0, IvLength);
 			int macStart = data.Length - MacLength;
 			using (Aes aes = Aes.Create())
 			{
 				byte[] macKey;
-				aes.Key = deriveKeys(key, salt, out macKey);
+				aes.Key = deriveKeys(key, out macKey);
 				aes.IV = iv;
 				using (HMACSHA256 hmac = new HMACSHA256(macKey))
 				{
@@ -76,18 +68,20 @@ namespace Common
 				}
 				using (ICryptoTransform decryptor = aes.CreateDecryptor())
 				{
-					int cipherStart = SaltLength + IvLength;
-					return decryptor.TransformFinalBlock(data, cipherStart, macStart - cipherStart);
+					return decryptor.TransformFinalBlock(data, IvLength, macStart - IvLength);
 				}
 			}
 		}
 
-		private static byte[] deriveKeys(string key, byte[] salt, out byte[] macKey)
+		private static byte[] deriveKeys(string key, out byte[] macKey)
 		{
-			using (Rfc2898DeriveBytes derive = new Rfc2898DeriveBytes(key, salt, Iterations))
+			using (SHA512 sha = SHA512.Create())
 			{
-				byte[] aesKey = derive.GetBytes(32);
-				macKey = derive.GetBytes(32);
+				byte[] hash = sha.ComputeHash(Encoding.UTF8.GetBytes(key));
+				byte[] aesKey = new byte[32];
+				macKey = new byte[32];
+				Buffer.BlockCopy(hash, 0, aesKey, 0, 32);
+				Buffer.BlockCopy(hash, 32, macKey, 0, 32);
 				return aesKey;
 			}
 		}
