@@ -166,7 +166,7 @@ namespace StorageServer
 			}
 			// Each part follows CRLF--boundary; the body's first boundary has no CRLF before it.
 			byte[] delimiter = Encoding.ASCII.GetBytes("\r\n--" + boundary.Groups[1].Value);
-			byte[] data = headerEnd.Take(2).Concat(body).ToArray();
+			byte[] data = Encoding.ASCII.GetBytes("\r\n").Concat(body).ToArray();
 			int part = indexOf(data, delimiter, 0);
 			while (part >= 0)
 			{
