@@ -329,6 +329,7 @@ namespace MisaNex
 		{
 			Boolean isSuccess = false;
 			System.Text.Encoding sjisEnc = System.Text.Encoding.GetEncoding("utf-8");
+			System.IO.FileStream file = null;
 
 			try
 			{
@@ -339,7 +340,7 @@ namespace MisaNex
 
 				byte[] EncryptedBytes = Common.Crypto.Encrypt(EncryptionKey, sjisEnc.GetBytes(FileContents));
 
-				System.IO.FileStream file = new System.IO.FileStream(Filename, System.IO.FileMode.Create);
+				file = new System.IO.FileStream(Filename, System.IO.FileMode.Create);
 				System.IO.BinaryWriter writer = new System.IO.BinaryWriter(file);
 				writer.Write(EncryptedBytes);
 				writer.Close();
@@ -349,6 +350,10 @@ namespace MisaNex
 			catch (Exception)
 			{
 				throw;
+			}
+			finally
+			{
+				if (file != null) file.Close();
 			}
 
 			return isSuccess;
@@ -363,11 +368,12 @@ namespace MisaNex
 			{
 				return DecryptedContents;
 			}
+			System.IO.FileStream file = null;
 
 			try
 			{
 				//復号化をファイルから読み取る場合
-				System.IO.FileStream file = new System.IO.FileStream(Filename1, System.IO.FileMode.Open);
+				file = new System.IO.FileStream(Filename1, System.IO.FileMode.Open);
 				//全データを読み込む場合
 				System.IO.BinaryReader reader = new System.IO.BinaryReader(file);
 				byte[] DecryptedBytes = Common.Crypto.Decrypt(EncryptionKey, reader.ReadBytes((int)file.Length));
@@ -381,13 +387,17 @@ namespace MisaNex
 			{
 				throw;
 			}
+			finally
+			{
+				if (file != null) file.Close();
+			}
 
 			return DecryptedContents;
 		}
 
 		public Boolean checkEGID()
 		{
-			String url = "http://egid-service.example/api/getegid.jsp?mail_addr=" + mailaddr + "&password=" + password + "&suffix=" + getDeviceSuffixesString( dev_select );
+			String url = "http://egid-service.example/api/getegid.jsp?mail_addr=" + Uri.EscapeDataString( mailaddr ) + "&password=" + Uri.EscapeDataString( password ) + "&suffix=" + getDeviceSuffixesString( dev_select );
 			String RegString = "";
 			String gNode = "";
 			String gProxy = "";
@@ -438,8 +448,9 @@ namespace MisaNex
 			{
 				//何かエラーが起こった場合
 				MessageBox.Show( Resources.ErrorConnection, "Scooop", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1 );
+				return rslt;
 			}
-			catch ( Exception ) { }
+			catch ( Exception ) { return rslt; }
 
 			node = gNode;
 			proxyaddr = gProxy;

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Windows.Forms;
 using Midarex.LanmeDor.WindowsMobile.scooop;
 using MisaNex;
 using StorageServer;
@@ -25,7 +26,7 @@ namespace Uploader.Tests
 			probe.Start();
 			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
 			probe.Stop();
-			server = new Server(port, folder, new[] { "user@example.com:secret:node1" });
+			server = new Server(port, folder, new[] { "user@example.com:secret:node1", "other@example.com:p+w&x=1:node2" });
 			server.Start();
 			WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", port);
 		}
@@ -53,6 +54,21 @@ namespace Uploader.Tests
 			setting.password = "wrong";
 			Assert.False(setting.checkEGID());
 			Assert.Equal("", setting.node);
+
+			setting.mailaddr = "other@example.com";
+			setting.password = "p+w&x=1";
+			Assert.True(setting.checkEGID());
+			Assert.Equal("node2", setting.node);
+
+			// Out of reach: the error is shown, and the stored node and proxy stay.
+			WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", 1);
+			Timer ok = new Timer();
+			ok.Tick += delegate { Application.OpenForms[Application.OpenForms.Count - 1].Close(); };
+			ok.Start();
+			Assert.False(setting.checkEGID());
+			ok.Dispose();
+			Assert.Equal("node2", setting.node);
+			Assert.Equal(Dns.GetHostName(), setting.proxyaddr);
 		}
 
 		[Fact]

@@ -9,6 +9,7 @@ namespace Midarex.LanmeDor.WindowsMobile.scooop
         protected override void Dispose(bool disposing)
         {
             base.Dispose(disposing);
+            if (disposing && logo != null) logo.Dispose();
         }
 
         #region Windows Form Designer generated code

@@ -83,14 +83,15 @@ namespace Midarex.LanmeDor.WindowsMobile.scooop {
             logo = new Bitmap(
                     Path.GetDirectoryName(
                     Assembly.GetExecutingAssembly().GetModules()[0].
-                    FullyQualifiedName) + Path.DirectorySeparatorChar + "logo_cas.gif");
+                    FullyQualifiedName) + Path.DirectorySeparatorChar + deviceNames[comboDevice.SelectedIndex]);
             pictureBoxLogo.Image = logo;
 
-            // Repaints the form every 100 ms.
+            // Repaints the form every 100 ms, until it is closed.
             Timer timer = new Timer();
             timer.Interval = 100;
             timer.Tick += new EventHandler(TimerOnTick);
             timer.Enabled = true;
+            Closed += delegate { timer.Dispose(); };
         }
 
         /// <summary>

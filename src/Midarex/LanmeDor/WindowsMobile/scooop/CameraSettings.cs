@@ -595,10 +595,11 @@ namespace Midarex.LanmeDor.WindowsMobile.scooop
 
         private void textBoxResolutionW_TextChanged(object sender, EventArgs e)
         {
+            // This runs on every keystroke, before Validating. A cleared box, or text that
+            // stringToInt reads as 0 or less, is not stored, so the last valid value stays.
+            if (stringToInt(textBoxResolutionW.Text) <= 0) return;
             if (setting.captureMode_select == 0)
             {
-                // This runs on every keystroke, before Validating. A cleared box therefore stores
-                // 0 at once, through stringToInt.
                 setting.stillResolutionWidth = stringToInt(textBoxResolutionW.Text);
                 setting.save();
             }
@@ -628,6 +629,7 @@ namespace Midarex.LanmeDor.WindowsMobile.scooop
 
         private void textBoxResolutionH_TextChanged(object sender, EventArgs e)
         {
+            if (stringToInt(textBoxResolutionH.Text) <= 0) return;
             if (setting.captureMode_select == 0)
             {
                 setting.stillResolutionHeight = stringToInt(textBoxResolutionH.Text);

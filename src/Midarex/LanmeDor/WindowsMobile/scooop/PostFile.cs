@@ -70,9 +70,11 @@ namespace Midarex.LanmeDor.WindowsMobile.scooop
 				if(ex.Status==WebExceptionStatus.ProtocolError){
 					TopMenu.lastError=((HttpWebResponse)ex.Response).StatusCode;
 				}
+				allDone.Set();
 			}catch(Exception ex){
 				httpWebRequest.Abort();
 				TopMenu.signal_error=true;
+				allDone.Set();
 			}
 			allDone.WaitOne();
 			if(!TopMenu.signal_abort && !TopMenu.signal_error){
