@@ -46,13 +46,12 @@ namespace Midarex.LanmeDor.WindowsMobile.scooop
 			httpWebRequest.Headers.Add("Authorization", "Basic "+ auth);
 			httpWebRequest.KeepAlive = true;
 			
-			String mimePart1 = "";
-			mimePart1 = "--" + boundary + "\r\n" +
+			String mimePart = "--" + boundary + "\r\n" +
 				"Content-Disposition: form-data; name=\"File\"; filename=\"" + fileName + "\"\r\n" +
 				"Content-Type: application/octet-stream\r\n\r\n";
-			startData= enc.GetBytes(mimePart1);
-			mimePart1="\r\n--" + boundary + "--\r\n";
-			endData= enc.GetBytes(mimePart1);
+			startData= enc.GetBytes(mimePart);
+			mimePart="\r\n--" + boundary + "--\r\n";
+			endData= enc.GetBytes(mimePart);
 			
 
 			
@@ -63,7 +62,7 @@ namespace Midarex.LanmeDor.WindowsMobile.scooop
 			httpWebRequest.ContentLength =length +startData.Length +endData.Length;
 			
 			try{
-				httpWebRequest.BeginGetRequestStream(new AsyncCallback(ReadCallback), httpWebRequest);
+				httpWebRequest.BeginGetRequestStream(new AsyncCallback(RequestStreamCallback), httpWebRequest);
 			}catch(WebException ex){
 				httpWebRequest.Abort();
 				TopMenu.signal_error=true;
@@ -71,30 +70,30 @@ namespace Midarex.LanmeDor.WindowsMobile.scooop
 					TopMenu.lastError=((HttpWebResponse)ex.Response).StatusCode;
 				}
 				allDone.Set();
-			}catch(Exception ex){
+			}catch(Exception){
 				httpWebRequest.Abort();
 				TopMenu.signal_error=true;
 				allDone.Set();
 			}
 			allDone.WaitOne();
 			if(!TopMenu.signal_abort && !TopMenu.signal_error){
-				HttpWebResponse httpWebResponce=null;
+				HttpWebResponse httpWebResponse=null;
 				Stream stream=null;
-				StreamReader srea=null;
+				StreamReader reader=null;
 				try{
-					httpWebResponce=(HttpWebResponse)httpWebRequest.GetResponse();
-					stream= httpWebResponce.GetResponseStream();
-					srea = new StreamReader(stream, enc);
+					httpWebResponse=(HttpWebResponse)httpWebRequest.GetResponse();
+					stream= httpWebResponse.GetResponseStream();
+					reader = new StreamReader(stream, enc);
 					stream.Close();
-					srea.Close();
-					httpWebResponce.Close();
+					reader.Close();
+					httpWebResponse.Close();
 				}catch(WebException ex){
 					httpWebRequest.Abort();
 					TopMenu.signal_error=true;
 					if(ex.Status==WebExceptionStatus.ProtocolError){
 					TopMenu.lastError=((HttpWebResponse)ex.Response).StatusCode;
 					}
-				}catch(Exception ex){
+				}catch(Exception){
 					httpWebRequest.Abort();
 					TopMenu.signal_error=true;
 				}
@@ -103,14 +102,14 @@ namespace Midarex.LanmeDor.WindowsMobile.scooop
 			}
 		}
 		
-		private static void ReadCallback(IAsyncResult asynchronousResult) {
+		private static void RequestStreamCallback(IAsyncResult asynchronousResult) {
 			try{
 				
-				HttpWebRequest httpWebRequest2 = (HttpWebRequest)asynchronousResult.AsyncState;
-				Stream resStream = httpWebRequest2.EndGetRequestStream(asynchronousResult);
+				HttpWebRequest httpWebRequest = (HttpWebRequest)asynchronousResult.AsyncState;
+				Stream requestStream = httpWebRequest.EndGetRequestStream(asynchronousResult);
 				FileStream fr = new FileStream(filePath, FileMode.Open, FileAccess.Read);
 				
-				resStream.Write(startData,0,startData.Length);
+				requestStream.Write(startData,0,startData.Length);
 				byte[] buffer = new Byte[4096];
 				int bytesRead = 0;
 				TopMenu.progress_now=0;
@@ -118,21 +117,21 @@ namespace Midarex.LanmeDor.WindowsMobile.scooop
 					bytesRead = fr.Read(buffer, 0, buffer.Length);
 					if (bytesRead == 0)
 						break;
-					resStream.Write(buffer, 0, bytesRead);
+					requestStream.Write(buffer, 0, bytesRead);
 					TopMenu.progress_now+=bytesRead;
 				}
 				fr.Close();
 				if(TopMenu.signal_abort==false){
-				  	resStream.Write(endData,0,endData.Length);
+				  	requestStream.Write(endData,0,endData.Length);
 				}
-				resStream.Close();
+				requestStream.Close();
 
 			}catch(WebException ex){
 				TopMenu.signal_error=true;
 				if(ex.Status==WebExceptionStatus.ProtocolError){
 					TopMenu.lastError=((HttpWebResponse)ex.Response).StatusCode;
 				}
-			}catch(Exception ex){
+			}catch(Exception){
 				TopMenu.signal_error=true;
 			}
 		      allDone.Set();
