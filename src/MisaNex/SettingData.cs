@@ -202,14 +202,12 @@ namespace MisaNex
 
 		public Size getCameraResolution()
 		{
-			Size s = new Size( stillResolutionWidth, stillResolutionHeight );
-			return s;
+			return new Size( stillResolutionWidth, stillResolutionHeight );
 		}
 
 		public Size getVideoResolution()
 		{
-			Size s = new Size( videoResolutionWidth, videoResolutionHeight );
-			return s;
+			return new Size( videoResolutionWidth, videoResolutionHeight );
 		}
 
 		public Boolean isNotDone()
@@ -328,7 +326,7 @@ namespace MisaNex
 		public Boolean EncryptStringToFile(String Filename, String FileContents, String EncryptionKey)
 		{
 			Boolean isSuccess = false;
-			System.Text.Encoding sjisEnc = System.Text.Encoding.GetEncoding("utf-8");
+			System.Text.Encoding utf8Enc = System.Text.Encoding.GetEncoding("utf-8");
 			System.IO.FileStream file = null;
 
 			try
@@ -338,7 +336,7 @@ namespace MisaNex
 					System.IO.File.Delete(Filename);
 				}
 
-				byte[] EncryptedBytes = Common.Crypto.Encrypt(EncryptionKey, sjisEnc.GetBytes(FileContents));
+				byte[] EncryptedBytes = Common.Crypto.Encrypt(EncryptionKey, utf8Enc.GetBytes(FileContents));
 
 				file = new System.IO.FileStream(Filename, System.IO.FileMode.Create);
 				System.IO.BinaryWriter writer = new System.IO.BinaryWriter(file);
@@ -359,12 +357,12 @@ namespace MisaNex
 			return isSuccess;
 		}
 
-		public String DecryptFileReturnString(String Filename1, String EncryptionKey)
+		public String DecryptFileReturnString(String Filename, String EncryptionKey)
 		{
 			String DecryptedContents = "";
-			System.Text.Encoding sjisEnc = System.Text.Encoding.GetEncoding("utf-8");
+			System.Text.Encoding utf8Enc = System.Text.Encoding.GetEncoding("utf-8");
 
-			if (System.IO.File.Exists(Filename1) == false)
+			if (System.IO.File.Exists(Filename) == false)
 			{
 				return DecryptedContents;
 			}
@@ -373,14 +371,14 @@ namespace MisaNex
 			try
 			{
 				//復号化をファイルから読み取る場合
-				file = new System.IO.FileStream(Filename1, System.IO.FileMode.Open);
+				file = new System.IO.FileStream(Filename, System.IO.FileMode.Open);
 				//全データを読み込む場合
 				System.IO.BinaryReader reader = new System.IO.BinaryReader(file);
 				byte[] DecryptedBytes = Common.Crypto.Decrypt(EncryptionKey, reader.ReadBytes((int)file.Length));
 				reader.Close();
 				file.Close();
 
-				DecryptedContents = sjisEnc.GetString(DecryptedBytes, 0, DecryptedBytes.Length);
+				DecryptedContents = utf8Enc.GetString(DecryptedBytes, 0, DecryptedBytes.Length);
 
 			}
 			catch (Exception)
@@ -412,9 +410,9 @@ namespace MisaNex
 				HttpWebRequest req = (HttpWebRequest)WebRequest.Create( url );
 				req.Method = "GET";
 				HttpWebResponse res = (HttpWebResponse)req.GetResponse();
-				Stream ReposeStream = res.GetResponseStream();
+				Stream ResponseStream = res.GetResponseStream();
 
-				StreamReader sr = new StreamReader( ReposeStream, asen );
+				StreamReader sr = new StreamReader( ResponseStream, asen );
 				RegString = sr.ReadToEnd();
 				sr.Close();
 
