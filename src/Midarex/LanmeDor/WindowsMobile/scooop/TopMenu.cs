@@ -122,8 +122,6 @@ namespace Midarex.LanmeDor.WindowsMobile.scooop
 					Font ft=new Font("ＭＳ\u3000ゴシック",9,FontStyle.Bold);
 					StringFormat sf=new StringFormat();
 					sf.Alignment=StringAlignment.Center;
-					Rectangle rect=e.ClipRectangle;
-					rect.Offset(0, 0);
 					
 					
 					g.DrawString(s, ft, br, destRect2, sf);
@@ -131,7 +129,6 @@ namespace Midarex.LanmeDor.WindowsMobile.scooop
 					s=MisaNex.Properties.Resources.SelectPhoto;
 					destRect2 = new RectangleF(zrx( GR[SELPIC_TEXT].X),zry( GR[SELPIC_TEXT].Y),
 					                                      GR[SELPIC_TEXT].Width,40);
-					rect.Offset(0, 0);
 					
 					g.DrawString(s, ft, br, destRect2, sf);
 				}else if(displayMode==DISPLAY_PROGRESS){
@@ -147,9 +144,7 @@ namespace Midarex.LanmeDor.WindowsMobile.scooop
 						Font previewFont=new Font("ＭＳ\u3000ゴシック",9,FontStyle.Bold);
 						StringFormat previewFormat=new StringFormat();
 						previewFormat.Alignment=StringAlignment.Center;
-						Rectangle previewClip=e.ClipRectangle;
 						String previewText=MisaNex.Properties.Resources.PreviewNotAvailable;
-						previewClip.Offset(0, (int)(e.ClipRectangle.Height-e.Graphics.MeasureString(previewText,this.Font).Height)/2);
 						
 						g.DrawString(previewText, previewFont, br, previewTextRect, previewFormat);
 					}
@@ -168,10 +163,8 @@ namespace Midarex.LanmeDor.WindowsMobile.scooop
 					Font ft=new Font("ＭＳ\u3000ゴシック",9,FontStyle.Bold);
 					StringFormat sf=new StringFormat();
 					sf.Alignment=StringAlignment.Center;
-					Rectangle rect=e.ClipRectangle;
 					
 					String s=MisaNex.Properties.Resources.FileSending;
-					rect.Offset(0, (int)(e.ClipRectangle.Height-e.Graphics.MeasureString(s,this.Font).Height)/2);
 					
 					g.DrawString(s, ft, br, destRect2, sf);
 				}else if(displayMode==DISPLAY_BUSY){
@@ -183,9 +176,7 @@ namespace Midarex.LanmeDor.WindowsMobile.scooop
 					Font ft=new Font("ＭＳ\u3000ゴシック",14,FontStyle.Bold);
 					StringFormat sf=new StringFormat();
 					sf.Alignment=StringAlignment.Center;
-					Rectangle rect=e.ClipRectangle;
 					String s=MisaNex.Properties.Resources.Processing;
-					rect.Offset(0, (int)(e.ClipRectangle.Height-e.Graphics.MeasureString(s,this.Font).Height)/2);
 					
 					g.DrawString(s, ft, br, destRect2, sf);
 
@@ -261,8 +252,7 @@ namespace Midarex.LanmeDor.WindowsMobile.scooop
 		}
 		
 		private Size toHalf(Size s){
-			Size s2=new Size(s.Width/2,s.Height/2);
-			return s2;
+			return new Size(s.Width/2,s.Height/2);
 		}
 		
 		public TopMenu(MisaNex.SettingData _setting)
@@ -491,7 +481,7 @@ namespace Midarex.LanmeDor.WindowsMobile.scooop
 						MisaNex.ResizeImage ri = new MisaNex.ResizeImage(img, this.ClientSize.Width, this.ClientSize.Height);
 						previewImage=ri.ResizedBitmap;
 					}
-				}catch(Exception e){
+				}catch(Exception){
 					previewImage=null;
 				}
 				Application.DoEvents();
@@ -538,7 +528,7 @@ namespace Midarex.LanmeDor.WindowsMobile.scooop
 					if(isMediaFromCamera==true){
 						try{
 							System.IO.File.Delete(filename);
-						} catch (Exception ex){
+						} catch (Exception){
 						}
 					}
 				   
