@@ -70,7 +70,7 @@ namespace Midarex.LanmeDor.WindowsMobile.scooop {
             textMailAddress.Text = setting.mailaddr;
             textPassword.Text = setting.password;
             // Setting SelectedIndex raises comboDevice_SelectedValueChanged, which loads a logo
-            // through deviceNames, so dev_select must be 0 to 3.
+            // through logoFileNames, so dev_select must be 0 to 3.
             comboDevice.SelectedIndex = setting.dev_select;
             comboFolder.SelectedIndex = setting.dir_select;
             textBoxFolder.Text = setting.dir_direct;
@@ -83,7 +83,7 @@ namespace Midarex.LanmeDor.WindowsMobile.scooop {
             logo = new Bitmap(
                     Path.GetDirectoryName(
                     Assembly.GetExecutingAssembly().GetModules()[0].
-                    FullyQualifiedName) + Path.DirectorySeparatorChar + deviceNames[comboDevice.SelectedIndex]);
+                    FullyQualifiedName) + Path.DirectorySeparatorChar + logoFileNames[comboDevice.SelectedIndex]);
             pictureBoxLogo.Image = logo;
 
             // Repaints the form every 100 ms, until it is closed.
@@ -97,7 +97,7 @@ namespace Midarex.LanmeDor.WindowsMobile.scooop {
         /// <summary>
         /// Order must match the items of comboDevice, since the selected index picks the file.
         /// </summary>
-        readonly string[] deviceNames = {
+        readonly string[] logoFileNames = {
              "logo_cas.gif",
             "logo_iphone.gif",
             "logo_wm.gif",
@@ -107,12 +107,10 @@ namespace Midarex.LanmeDor.WindowsMobile.scooop {
         /// Integer division truncates, so (241,75) becomes (120,37).
         /// </summary>
         private Point toHalf(Point p) {
-            Point target = new Point(p.X/2,p.Y/2);
-            return target;
+            return new Point(p.X/2,p.Y/2);
         }
         private Size toHalf(Size s) {
-            Size target = new Size(s.Width / 2, s.Height / 2);
-            return target;
+            return new Size(s.Width / 2, s.Height / 2);
         }
 
         private void halfsizeFormset() {
@@ -245,7 +243,7 @@ namespace Midarex.LanmeDor.WindowsMobile.scooop {
             logo = new Bitmap(
                     Path.GetDirectoryName(
                     Assembly.GetExecutingAssembly().GetModules()[0].
-                    FullyQualifiedName) + Path.DirectorySeparatorChar + deviceNames[comboDevice.SelectedIndex]);
+                    FullyQualifiedName) + Path.DirectorySeparatorChar + logoFileNames[comboDevice.SelectedIndex]);
             pictureBoxLogo.Image = logo;
         }
 

@@ -91,9 +91,7 @@ namespace Midarex.LanmeDor.WindowsMobile.scooop
         /// </summary>
         Point toHalf(Point p)
         {
-            Point point = new Point(p.X / 2, p.Y / 2);
-
-            return point;
+            return new Point(p.X / 2, p.Y / 2);
         }
         /// <summary>
         /// Size parameter toHalf
@@ -102,9 +100,7 @@ namespace Midarex.LanmeDor.WindowsMobile.scooop
         /// <returns></returns>
         Size toHalf(Size s)
         {
-            Size size = new Size(s.Width / 2, s.Height / 2);
-
-            return size;
+            return new Size(s.Width / 2, s.Height / 2);
         }
 
         /// <summary>
@@ -170,26 +166,26 @@ namespace Midarex.LanmeDor.WindowsMobile.scooop
             setting = _setting;
 
  
-            int selectW, selectH;
+            int width, height;
             // ClientSize is read before InitializeComponent applies the resource layout, so these
             // are the form's default dimensions, not the designed ones.
-            selectW = this.ClientSize.Width;
-            selectH = this.ClientSize.Height;
+            width = this.ClientSize.Width;
+            height = this.ClientSize.Height;
 
             InitializeComponent();
 
             //
             // 横幅240未満は扱わない。一定以上の横幅のときに限って処理する
             //
-            if (selectW < 480 || selectH < 536)
+            if (width < 480 || height < 536)
             {
-                if (selectW < 640 || selectH < 376)
+                if (width < 640 || height < 376)
                 {
-                    if (selectW >= 240 && selectH >= 268)
+                    if (width >= 240 && height >= 268)
                     {
                         halfsizeFormset();
                     }
-                    else if (selectW >= 320 && selectH >= 188)
+                    else if (width >= 320 && height >= 188)
                     {
                         halfsizeFormset();
                     }
@@ -449,7 +445,7 @@ namespace Midarex.LanmeDor.WindowsMobile.scooop
             {
                 return no.ToString();
             }
-            catch (FormatException ex)
+            catch (FormatException)
             {
                 return "";
             }
@@ -465,7 +461,7 @@ namespace Midarex.LanmeDor.WindowsMobile.scooop
             {
                 return int.Parse(str);
             }
-            catch (FormatException ex)
+            catch (FormatException)
             {
                 return 0;
             }
