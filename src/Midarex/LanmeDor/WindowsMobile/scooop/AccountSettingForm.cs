@@ -75,16 +75,6 @@ namespace Midarex.LanmeDor.WindowsMobile.scooop {
             comboFolder.SelectedIndex = setting.dir_select;
             textBoxFolder.Text = setting.dir_direct;
             label_nodename.Text=MisaNex.Properties.Resources.NodeName + setting.node;
-            // The device handler may already have loaded a bitmap here; dispose it before
-            // replacing it so the file handle and memory are released.
-            if (logo != null) {
-                logo.Dispose();
-            }
-            logo = new Bitmap(
-                    Path.GetDirectoryName(
-                    Assembly.GetExecutingAssembly().GetModules()[0].
-                    FullyQualifiedName) + Path.DirectorySeparatorChar + logoFileNames[comboDevice.SelectedIndex]);
-            pictureBoxLogo.Image = logo;
 
             // Repaints the form every 100 ms, until it is closed.
             Timer timer = new Timer();
